@@ -78,9 +78,11 @@ public class GameScene
 		Floor = Scenes.Object ("Floor", 0, 50).AddComponent<MiniMapShow> ();
 		Goal = Scenes.Object ("Goal", 0, 500).AddComponent<MiniMapShow> ();
 		Floor.transform.LookAt (Stop.PublicInstantiatePoint[1]);
+		var stopMarker = Scenes.Object ("StopMarker");
+		var goalMarker = Scenes.Object ("GoalMarker");
 		foreach (var map in new[] { Floor, Goal }) {
-			map.StopMiniMap = Scenes.Object ("StopMarker");
-			map.GoalMiniMap = Scenes.Object ("GoalMarker");
+			map.StopMiniMap = stopMarker;
+			map.GoalMiniMap = goalMarker;
 		}
 
 		CheckPoint = Scenes.Object ("CheckPoint", 0, 200).AddComponent<CheckPoint> ();
