@@ -66,13 +66,6 @@ public class CanvasController : MonoBehaviour {
 		break_btn.SetActive (false);
 		right_btn.SetActive (false);
 		left_btn.SetActive (false);
-
-		Reset_btn.SetActive (false);
-		change_cntrl_btn.SetActive (false);
-		cam_btn.SetActive (false);
-		break_btn.SetActive (false);
-		right_btn.SetActive (false);
-		left_btn.SetActive (false);
 		// Short wait after hiding the controls before the dialog appears.
 		yield return new WaitForSeconds (0.1f);
 		GameOverDialogue.SetActive (true);
