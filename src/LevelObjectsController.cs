@@ -34,7 +34,7 @@ public class LevelObjectsController : MonoBehaviour {
 			else 
 			{
 				levelObj [i].SetActive (true);
-				PlayerBus.transform.position = StartPoint [level-1].transform.position;
+				PlayerBus.transform.position = StartPoint [level-1].position;
 				PlayerBus.transform.LookAt (LookAtPoint[level-1]);
 			}
 		}

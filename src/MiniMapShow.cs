@@ -16,7 +16,7 @@ public class MiniMapShow : MonoBehaviour {
 			// Reparenting keeps world scale, so local scale is reset to make the marker follow the
 			// parent's scale and rotation.
 			Indication.transform.parent = transform;
-			Indication.gameObject.transform.localScale = new Vector3 (1f, 1f, 1f);
+			Indication.transform.localScale = new Vector3 (1f, 1f, 1f);
 			Indication.transform.rotation = transform.rotation;
 		} 
 		else if (gameObject.name.Contains ("Goal")) 
@@ -24,7 +24,7 @@ public class MiniMapShow : MonoBehaviour {
 			Indication = Instantiate (GoalMiniMap, transform.position, Quaternion.identity) as GameObject;
             
             Indication.transform.parent = transform;
-            Indication.gameObject.transform.localScale = new Vector3 (1f, 1f, 1f);
+            Indication.transform.localScale = new Vector3 (1f, 1f, 1f);
 			Indication.transform.rotation = transform.rotation;
 		}
 	}

@@ -43,7 +43,6 @@ namespace UnityEngine
 		public int layer;
 		public Transform transform { get; private set; }
 		public bool activeSelf { get; private set; } = true;
-		public GameObject gameObject { get { return this; } }
 
 		public GameObject (string name)
 		{
